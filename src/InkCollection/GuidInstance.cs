@@ -1,0 +1,46 @@
+using System;
+
+namespace InkCollection
+{
+    public static class GuidInstance
+    {
+        /// <summary>
+        /// Every run creates new random keys, so stroke extended properties are tied to the current
+        /// run. GuidInstanceInit must run before any stroke property is read or written.
+        /// </summary>
+        public static string STROKE_START_GUID;
+        public static string STROKE_END_GUID;
+        public static string STROKE_DURATION;
+        public static string STROKE_TIME_OFF_SET; 
+        public static string STROKE_IS_DELETED;
+        public static string STROKE_DELETE_TIME;
+        public static string STROKE_DIGITIZER; 
+
+        public static void GuidInstanceInit()
+        {
+            Guid g = Guid.NewGuid();
+            STROKE_START_GUID = g.ToString(); 
+
+            g = Guid.NewGuid();
+            STROKE_END_GUID = g.ToString();
+
+            g = Guid.NewGuid();
+            STROKE_DURATION = g.ToString();
+
+            g = Guid.NewGuid();
+            STROKE_TIME_OFF_SET = g.ToString();
+
+            g = Guid.NewGuid();
+            STROKE_IS_DELETED = g.ToString();
+
+            g = Guid.NewGuid();
+            STROKE_DELETE_TIME = g.ToString();
+
+            STROKE_DIGITIZER = Guid.NewGuid().ToString();
+ 
+
+        }
+
+
+    }
+}
