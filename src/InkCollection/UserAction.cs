@@ -13,8 +13,8 @@ namespace InkCollection
         {
             this.Action = _action;
             this.actionID = _actionID;
-            // The list is stored by reference, not copied.
-            this.strokeIDs = _strokeIDs; 
+            // The list is copied, because callers clear and reuse theirs after recording it.
+            this.strokeIDs = new List<int>(_strokeIDs); 
         }
     }
 }

@@ -148,6 +148,8 @@ namespace InkCollection
 
             deletedStrokesListSolution = new List<int>();
             deletedStrokesListAnswer = new List<int>();
+            // Created here so that the first autosave tick has a document to write.
+            inkCollect = new InkCollectUtils();
 
             //Tablet input
             pnlInkSolution.GetType().InvokeMember("DoubleBuffered",
@@ -1087,11 +1089,15 @@ namespace InkCollection
         }
 
         /// <summary>
-        /// Compares only as many entries as the file list has; the folder list may be longer but
-        /// must not be shorter, or this throws.
+        /// Compares only as many entries as the file list has; the folder list may be longer, and
+        /// a shorter one is a mismatch.
         /// </summary>
         private bool checkTwoQuestionList(List<string> ListInFile, List<string> ListInFolder)
         {
+            if (ListInFolder.Count < ListInFile.Count)
+            {
+                return false;
+            }
             for (int i = 0; i < ListInFile.Count; i++)
             {
                 if (ListInFile[i] != ListInFolder[i])
@@ -1372,6 +1378,8 @@ namespace InkCollection
                 inkPageEventListAnswer = new List<List<UserAction>>();
                 eventPointerListSolution = new List<int>();
                 eventPointerListAnswer = new List<int>();
+                ioInkCollectionEventListSolution = new List<UserAction>();
+                ioInkCollectionEventListAnswer = new List<UserAction>();
                 eventPointerSolution = -1;
                 eventPointerAnswer = -1;
                 txtFilename.Text = "";
@@ -1970,17 +1978,17 @@ namespace InkCollection
             if (btnStyleText == "Line")
             {
                 btnStyleText = "Dot";
-                btnStyle.Image = Image.FromFile("icon\\DotDoc32.png");
+                btnStyle.Image = Image.FromFile(Path.Combine("icon", "DotDoc32.png"));
             }
             else if (btnStyleText == "Dot")
             {
                 btnStyleText = "Blank";
-                btnStyle.Image = Image.FromFile("icon\\BlankDoc32.png");
+                btnStyle.Image = Image.FromFile(Path.Combine("icon", "BlankDoc32.png"));
             }
             else
             {
                 btnStyleText = "Line";
-                btnStyle.Image = Image.FromFile("icon\\LineDoc32.png");
+                btnStyle.Image = Image.FromFile(Path.Combine("icon", "LineDoc32.png"));
             }
             btnStyle.ImageAlign = ContentAlignment.MiddleCenter;
             btnStyle.FlatStyle = FlatStyle.Flat;
