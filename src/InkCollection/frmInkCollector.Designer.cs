@@ -72,11 +72,15 @@ namespace InkCollection
             this.bindingSourceFrmInkML = new System.Windows.Forms.BindingSource(this.components);
             this.wbQuestion = new System.Windows.Forms.WebBrowser();
             this.btnStyle = new System.Windows.Forms.Button();
+            this.cmsHelp = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.guideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlInkSolution.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picSolutionCover)).BeginInit();
             this.pnlInkAnswer.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picAnswerCover)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceFrmInkML)).BeginInit();
+            this.cmsHelp.SuspendLayout();
             this.SuspendLayout();
             // 
             // pnlInkSolution
@@ -486,11 +490,34 @@ namespace InkCollection
             this.btnStyle.UseVisualStyleBackColor = true;
             this.btnStyle.Click += new System.EventHandler(this.btnStyle_Click);
             // 
+            // cmsHelp
+            // 
+            this.cmsHelp.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.guideToolStripMenuItem,
+            this.aboutToolStripMenuItem});
+            this.cmsHelp.Name = "cmsHelp";
+            this.cmsHelp.Size = new System.Drawing.Size(120, 48);
+            // 
+            // guideToolStripMenuItem
+            // 
+            this.guideToolStripMenuItem.Name = "guideToolStripMenuItem";
+            this.guideToolStripMenuItem.Size = new System.Drawing.Size(119, 22);
+            this.guideToolStripMenuItem.Text = "Guide";
+            this.guideToolStripMenuItem.Click += new System.EventHandler(this.guideToolStripMenuItem_Click);
+            // 
+            // aboutToolStripMenuItem
+            // 
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(119, 22);
+            this.aboutToolStripMenuItem.Text = "About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+            // 
             // frmInkCollector
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(12F, 25F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(2118, 1062);
+            this.ContextMenuStrip = this.cmsHelp;
             this.Controls.Add(this.btnStyle);
             this.Controls.Add(this.wbQuestion);
             this.Controls.Add(this.btnPrev);
@@ -526,6 +553,7 @@ namespace InkCollection
             this.pnlInkAnswer.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picAnswerCover)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceFrmInkML)).EndInit();
+            this.cmsHelp.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -564,5 +592,8 @@ namespace InkCollection
         private System.Windows.Forms.WebBrowser wbQuestion;
         private System.Windows.Forms.VScrollBar vsbAnswer;
         private System.Windows.Forms.Button btnStyle;
+        private System.Windows.Forms.ContextMenuStrip cmsHelp;
+        private System.Windows.Forms.ToolStripMenuItem guideToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
     }
 }
