@@ -182,7 +182,29 @@ namespace InkMLMath.Tests
             Application.DoEvents();
         }
 
-        private static void Mouse(Control control, string method, Point point)
+        /// <summary>A step that picks this file in the program's Open dialog.</summary>
+        public static Action<Form> OpenFile(frmInkCollector form, string path)
+        {
+            return dialog =>
+            {
+                OpenFileDialog open = Get<OpenFileDialog>(form, "ofdInkOpen");
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(open)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(open)).PerformClick();
+            };
+        }
+
+        /// <summary>Lets the window's timers run for this long.</summary>
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        public static void Mouse(Control control, string method, Point point)
         {
             typeof(Control).GetMethod(method, Private).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
         }
