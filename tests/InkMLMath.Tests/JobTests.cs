@@ -36,7 +36,10 @@ namespace InkMLMath.Tests
             frmInkCollector form = Ui.Open();
             List<string> shown = new List<string>();
             Ui.Answer(Ui.Press("OK"), Ui.Examinee("", "21"), Ui.Press("OK", shown), Ui.Examinee("S01", "21"));
+            DateTime start = DateTime.Now;
             Ui.Click(form, "btnNew_Click");
+            // The notification closes by itself after a second.
+            Assert.InRange((DateTime.Now - start).TotalSeconds, 1, 5);
             Assert.Contains("the examinee's ID", shown[0]);
             Assert.Equal("S01", Ui.Get<TextBox>(form, "txtID").Text);
             Assert.Equal("Question:  1/3", PageControls.txtPageID.Text);

@@ -21,12 +21,15 @@ namespace InkMLMath.Tests
     internal static class Ui
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        private static readonly List<Timer> timers = new List<Timer>();
 
         /// <summary>
         /// Opens the window in a fresh working folder holding the exam folder and the icons.
         /// </summary>
         public static frmInkCollector Open()
         {
+            timers.ForEach(timer => timer.Dispose());
+            timers.Clear();
             string folder = Path.Combine(Path.GetTempPath(), "inkmlmath-" + Guid.NewGuid().ToString("N"));
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.*", SearchOption.AllDirectories))
             {
@@ -75,30 +78,40 @@ namespace InkMLMath.Tests
         }
 
         /// <summary>
-        /// Answers the next modal dialogs in turn, one step for each dialog that comes up.
+        /// Answers the next modal dialogs in turn, one step for each dialog that comes up. A
+        /// dialog left unanswered for ten seconds is cancelled, so a broken job fails its test
+        /// instead of blocking the run.
         /// </summary>
         public static void Answer(params Action<Form>[] steps)
         {
             Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
             Form answered = null;
+            Form watched = null;
+            DateTime since = DateTime.Now;
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += (sender, e) =>
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (queue.Count == 0)
+                if (top != watched)
                 {
-                    timer.Dispose();
+                    watched = top;
+                    since = DateTime.Now;
                 }
-                else if (top != null && top != answered)
+                if (top != null && top != answered && queue.Count > 0)
                 {
                     // Run outside the tick: a step may open the next dialog, whose loop must
                     // leave this timer free to tick.
                     Action<Form> step = queue.Dequeue();
                     answered = top;
-                    top.BeginInvoke(new Action(() => step(top)));
+                    top.BeginInvoke(new Action(() => Run(step, top)));
+                }
+                else if (top != null && DateTime.Now - since > TimeSpan.FromSeconds(10))
+                {
+                    top.DialogResult = DialogResult.Cancel;
                 }
             };
+            timers.Add(timer);
             timer.Start();
         }
 
@@ -201,6 +214,19 @@ namespace InkMLMath.Tests
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>A step that fails closes its dialog, so the test goes on to fail.</summary>
+        private static void Run(Action<Form> step, Form dialog)
+        {
+            try
+            {
+                step(dialog);
+            }
+            catch (Exception)
+            {
+                dialog.DialogResult = DialogResult.Cancel;
             }
         }
 
