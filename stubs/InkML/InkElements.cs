@@ -313,11 +313,6 @@ namespace InkML
                     annotation.AddDevice(kind, (string)child.Attribute("tag"), (string)child.Attribute("name"),
                         pairs.Select(e => (string)e.Attribute("name")).ToList(), pairs.Select(ValueOf).ToList());
                 }
-                else if (!child.HasElements)
-                {
-                    // A plain <Name>value</Name>, as a hand-written file may have.
-                    annotation.AddProperty(kind, ValueOf(child));
-                }
             }
             return annotation;
         }

@@ -129,15 +129,11 @@ namespace InkML
             return id;
         }
 
-        // Channels of a trace's contextRef; a trace without one has InkML's default X Y.
+        // Channels of a trace's contextRef.
         internal List<string> ChannelsOf(string contextRef)
         {
             List<string> channels;
-            if (contextRef == null)
-            {
-                return new List<string> { "X", "Y" };
-            }
-            if (!contexts.TryGetValue(contextRef.TrimStart('#'), out channels))
+            if (contextRef == null || !contexts.TryGetValue(contextRef.TrimStart('#'), out channels))
             {
                 throw new InvalidDataException("Unknown context " + contextRef);
             }
@@ -160,20 +156,15 @@ namespace InkML
             return definitions;
         }
 
-        // Reads the contexts of a file; a context's traceFormat is inside it or named by traceFormatRef.
+        // Reads the contexts of a file, each with its traceFormat inside it.
         internal void Read(XElement root)
         {
             XNamespace ns = InkInterpreter.InkNs;
-            XName id = XNamespace.Xml + "id";
             Clear();
-            foreach (XElement context in root.Descendants(ns + "context").Where(c => c.Attribute(id) != null))
+            foreach (XElement context in root.Descendants(ns + "context"))
             {
-                string formatRef = (string)context.Attribute("traceFormatRef");
-                XElement format = context.Element(ns + "traceFormat")
-                    ?? root.Descendants(ns + "traceFormat").FirstOrDefault(f => formatRef == "#" + (string)f.Attribute(id));
-                contexts[(string)context.Attribute(id)] = format == null
-                    ? new List<string> { "X", "Y" }
-                    : format.Elements(ns + "channel").Select(c => (string)c.Attribute("name")).ToList();
+                contexts[(string)context.Attribute(XNamespace.Xml + "id")] = context.Element(ns + "traceFormat")
+                    .Elements(ns + "channel").Select(c => (string)c.Attribute("name")).ToList();
             }
         }
     }
