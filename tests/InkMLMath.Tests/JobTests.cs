@@ -201,14 +201,9 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkSolution");
-            Ui.Write(form, "pnlInkSolution", 30);
-            Ui.Click(form, "btnNext_Click");
+            Ui.WriteTwoPages(form);
             Assert.Equal("Question:  2/3", PageControls.txtPageID.Text);
             Assert.Equal(0, Ui.Live("ioInkCollectionSolution"));
-            Ui.Focus(form, "pnlInkAnswer");
-            Ui.Write(form, "pnlInkAnswer", 30);
-            Ui.Write(form, "pnlInkAnswer", 60);
             Ui.Click(form, "btnPrev_Click");
             Assert.Equal("Question:  1/3", PageControls.txtPageID.Text);
             Assert.Equal(1, Ui.Live("ioInkCollectionSolution"));
@@ -264,11 +259,7 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkSolution");
-            Ui.Write(form, "pnlInkSolution", 30);
-            Ui.Click(form, "btnNext_Click");
-            Ui.Focus(form, "pnlInkAnswer");
-            Ui.Write(form, "pnlInkAnswer", 30);
+            Ui.WriteTwoPages(form);
             Ui.Click(form, "autosaveTimer_Tick");
             List<string> shown = new List<string>();
             Ui.Answer(Ui.Press("OK", shown));
@@ -290,7 +281,7 @@ namespace InkMLMath.Tests
             }
             List<XElement> groups = root.Elements(inkml + "traceGroup").ToList();
             Assert.Equal(4, groups.Count);
-            Assert.Equal(new[] { 1, 0, 0, 1 }, groups.Select(g => g.Elements(inkml + "trace").Count()));
+            Assert.Equal(new[] { 1, 0, 0, 2 }, groups.Select(g => g.Elements(inkml + "trace").Count()));
             Assert.Contains("Q02", groups[3].ToString());
             Assert.Contains("ShortAnswer", groups[3].ToString());
             Ui.Dispose(form);
@@ -301,12 +292,7 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkSolution");
-            Ui.Write(form, "pnlInkSolution", 30);
-            Ui.Click(form, "btnNext_Click");
-            Ui.Focus(form, "pnlInkAnswer");
-            Ui.Write(form, "pnlInkAnswer", 30);
-            Ui.Write(form, "pnlInkAnswer", 60);
+            Ui.WriteTwoPages(form);
             Ui.Click(form, "autosaveTimer_Tick");
             Ui.Answer(Ui.Press("Cancel"), Ui.Press("OK"));
             Ui.Click(form, "btnFinish_Click");

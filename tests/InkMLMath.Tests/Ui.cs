@@ -176,6 +176,17 @@ namespace InkMLMath.Tests
             Drag(Get<Panel>(form, panel), new Point(40, y), new Point(80, y + 5), new Point(120, y));
         }
 
+        /// <summary>A solution stroke on the first page, then two answer strokes on the second.</summary>
+        public static void WriteTwoPages(frmInkCollector form)
+        {
+            Focus(form, "pnlInkSolution");
+            Write(form, "pnlInkSolution", 30);
+            Click(form, "btnNext_Click");
+            Focus(form, "pnlInkAnswer");
+            Write(form, "pnlInkAnswer", 30);
+            Write(form, "pnlInkAnswer", 60);
+        }
+
         public static InkOverlay Overlay(string name)
         {
             return (InkOverlay)typeof(frmInkCollector).GetField(name, Private).GetValue(null);
