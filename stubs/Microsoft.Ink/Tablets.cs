@@ -76,8 +76,6 @@ namespace Microsoft.Ink
             list.Add(description);
         }
 
-        internal int Count => list.Count;
-
         internal Guid[] Guids() => list.ConvertAll(d => d.Id).ToArray();
     }
 
