@@ -118,9 +118,7 @@ namespace InkMLMath.Tests
             foreach (string name in new[] { "Solution", "Answer" })
             {
                 Panel panel = Ui.Get<Panel>(form, "pnlInk" + name);
-                Ui.Focus(form, "pnlInk" + name);
-                Ui.Write(form, "pnlInk" + name, 30);
-                Ui.Write(form, "pnlInk" + name, 60);
+                Ui.WriteTwoStrokes(form, "pnlInk" + name);
                 Ui.Get<CheckBox>(form, "btnEraser").Checked = true;
                 Ui.Mouse(panel, "OnMouseDown", new Point(80, 10));
                 Ui.Mouse(panel, "OnMouseMove", new Point(80, 70));
@@ -144,9 +142,7 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkSolution");
-            Ui.Write(form, "pnlInkSolution", 30);
-            Ui.Write(form, "pnlInkSolution", 60);
+            Ui.WriteTwoStrokes(form, "pnlInkSolution");
             Ui.Click(form, "btnUndo_Click");
             Assert.Equal(1, Ui.Live("ioInkCollectionSolution"));
             Assert.True(PageControls.btnRedo.Enabled);
@@ -181,9 +177,7 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkAnswer");
-            Ui.Write(form, "pnlInkAnswer", 30);
-            Ui.Write(form, "pnlInkAnswer", 60);
+            Ui.WriteTwoStrokes(form, "pnlInkAnswer");
             Ui.Answer(Ui.Press("No"));
             Ui.Click(form, "btnClear_Click");
             Assert.Equal(2, Ui.Live("ioInkCollectionAnswer"));

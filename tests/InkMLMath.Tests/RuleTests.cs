@@ -80,9 +80,7 @@ namespace InkMLMath.Tests
         {
             frmInkCollector form = Ui.Open();
             Ui.StartSession(form, "S01");
-            Ui.Focus(form, "pnlInkSolution");
-            Ui.Write(form, "pnlInkSolution", 30);
-            Ui.Write(form, "pnlInkSolution", 60);
+            Ui.WriteTwoStrokes(form, "pnlInkSolution");
             Ui.Click(form, "autosaveTimer_Tick");
             Ui.Answer(Ui.Press("Cancel"), Ui.Press("OK"));
             Ui.Click(form, "btnFinish_Click");

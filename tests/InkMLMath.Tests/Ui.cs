@@ -182,9 +182,15 @@ namespace InkMLMath.Tests
             Focus(form, "pnlInkSolution");
             Write(form, "pnlInkSolution", 30);
             Click(form, "btnNext_Click");
-            Focus(form, "pnlInkAnswer");
-            Write(form, "pnlInkAnswer", 30);
-            Write(form, "pnlInkAnswer", 60);
+            WriteTwoStrokes(form, "pnlInkAnswer");
+        }
+
+        /// <summary>Focuses the panel and writes two strokes in it.</summary>
+        public static void WriteTwoStrokes(frmInkCollector form, string panel)
+        {
+            Focus(form, panel);
+            Write(form, panel, 30);
+            Write(form, panel, 60);
         }
 
         public static InkOverlay Overlay(string name)
