@@ -96,7 +96,6 @@ namespace InkCollection
             this.pnlInkSolution.Controls.Add(this.vsbSolution);
             this.pnlInkSolution.Location = new System.Drawing.Point(15, 427);
             this.pnlInkSolution.Margin = new System.Windows.Forms.Padding(6, 4, 6, 4);
-            this.pnlInkSolution.MinimumSize = new System.Drawing.Size(748, 383);
             this.pnlInkSolution.Name = "pnlInkSolution";
             this.pnlInkSolution.Size = new System.Drawing.Size(2088, 383);
             this.pnlInkSolution.TabIndex = 1;

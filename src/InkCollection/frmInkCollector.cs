@@ -1683,9 +1683,12 @@ namespace InkCollection
         /// because disabled panels pass the click to the form. The clicked panel is enabled and
         /// lightened, the other disabled and darkened, and the eraser mode and undo buttons follow
         /// the new panel.
+        /// The point is the cursor's, as Mono hands a click on a disabled panel in the panel's own.
         /// </summary>
         private void frmInkCollector_MouseDown(object sender, MouseEventArgs e)
         {
+            Point click = PointToClient(MousePosition);
+            e = new MouseEventArgs(e.Button, e.Clicks, click.X, click.Y, e.Delta);
             //Check whether the answer part is focused or not (with mouse)
             if (e.Button == MouseButtons.Left)
             {

@@ -73,6 +73,7 @@ namespace InkMLMath.Tests
             Ui.StartSession(form, "S01");
             Panel solution = Ui.Get<Panel>(form, "pnlInkSolution");
             Panel answer = Ui.Get<Panel>(form, "pnlInkAnswer");
+            Assert.True(solution.Bottom < answer.Top);
             Ui.Focus(form, "pnlInkSolution");
             Assert.Equal("solution", PageControls.panelFocus);
             Assert.True(solution.Enabled);

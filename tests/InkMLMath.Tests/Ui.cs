@@ -43,12 +43,6 @@ namespace InkMLMath.Tests
             Environment.CurrentDirectory = folder;
             frmInkCollector form = new frmInkCollector();
             form.Show();
-            // Mono's auto-scaling leaves the solution panel's MinimumSize as designed (Windows Forms
-            // scales it), so the panel would stand over the answer panel; scale it as Windows does.
-            Panel solution = Get<Panel>(form, "pnlInkSolution");
-            Panel answer = Get<Panel>(form, "pnlInkAnswer");
-            solution.MinimumSize = Size.Empty;
-            solution.Height = answer.Top - 10 - solution.Top;
             Application.DoEvents();
             return form;
         }
@@ -150,12 +144,16 @@ namespace InkMLMath.Tests
             Click(form, "btnNew_Click");
         }
 
-        /// <summary>A left click on the form inside the panel, as a click on a disabled panel arrives.</summary>
+        /// <summary>
+        /// A left click with the cursor on the panel's centre, as Mono hands the form a click on a
+        /// disabled panel: in the panel's own coordinates.
+        /// </summary>
         public static void Focus(frmInkCollector form, string panel)
         {
             Rectangle bounds = Get<Panel>(form, panel).Bounds;
             Point centre = new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
-            Call(form, "frmInkCollector_MouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, centre.X, centre.Y, 0));
+            System.Windows.Forms.Cursor.Position = form.PointToScreen(centre);
+            Call(form, "frmInkCollector_MouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, bounds.Width / 2, bounds.Height / 2, 0));
         }
 
         /// <summary>Presses, moves and releases the left button on the control through these points.</summary>
