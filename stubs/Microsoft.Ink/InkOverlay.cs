@@ -88,7 +88,6 @@ namespace Microsoft.Ink
                 control.MouseMove += ControlMouseMove;
                 control.MouseUp += ControlMouseUp;
             }
-            control.Paint += ControlPaint;
         }
 
         /// <summary>A press started a stroke; in Ink mode the stroke is already in the Ink.</summary>
@@ -133,7 +132,7 @@ namespace Microsoft.Ink
 
         public bool DynamicRendering { get; set; } = true;
 
-        /// <summary>Draw the Ink's strokes when the control paints.</summary>
+        /// <summary>Set, not read: this overlay never paints the Ink; the program draws its strokes itself.</summary>
         public bool AutoRedraw { get; set; } = true;
 
         public InkOverlayEditingMode EditingMode { get; set; } = InkOverlayEditingMode.Ink;
@@ -196,17 +195,6 @@ namespace Microsoft.Ink
                 }
             }
             MouseUp?.Invoke(this, new CancelMouseEventArgs(e));
-        }
-
-        private void ControlPaint(object sender, PaintEventArgs e)
-        {
-            if (AutoRedraw)
-            {
-                foreach (Stroke stroke in ink.Strokes)
-                {
-                    Renderer.Draw(e.Graphics, stroke);
-                }
-            }
         }
 
         private Point ToInk(Point point)

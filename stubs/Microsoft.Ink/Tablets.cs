@@ -81,9 +81,7 @@ namespace Microsoft.Ink
 
     public enum TabletDeviceKind
     {
-        Mouse,
-        Pen,
-        Touch
+        Mouse
     }
 
     [Flags]

@@ -87,7 +87,6 @@ namespace System.Management
         {
             path = @"\\" + Environment.MachineName + @"\root\cimv2:" + className
                 + "." + key + "=\"" + keyValue + "\"";
-            values[key] = keyValue;
             values[name] = value;
         }
 

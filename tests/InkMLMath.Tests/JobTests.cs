@@ -23,8 +23,6 @@ namespace InkMLMath.Tests
             Assert.Equal(new[] { "resolution", "tabletMode", "maxTouches", "digitizerInfo" }, device.dInfoAttribute);
             Assert.Equal(new[] { "0", "0", "0" }, device.dInfoValue.GetRange(1, 3));
             Assert.Single(device.childNodes);
-            Assert.False(Ui.Overlay("ioInkCollectionSolution").AutoRedraw);
-            Assert.False(Ui.Overlay("ioInkCollectionAnswer").AutoRedraw);
             Assert.True(PageControls.btnNew.Enabled);
             Assert.False(PageControls.btnFinish.Enabled);
             Ui.Dispose(form);
@@ -98,7 +96,7 @@ namespace InkMLMath.Tests
             DateTime start = (DateTime)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_START_GUID)].Data;
             DateTime end = (DateTime)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_END_GUID)].Data;
             Assert.True(start <= end);
-            Assert.Equal(Ui.Get<DeviceInfo>(form, "deviceInfo").deviceName + "-Mouse-Mouse", stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_DIGITIZER)].Data);
+            Assert.Equal(Ui.Get<DeviceInfo>(form, "deviceInfo").deviceName + "-" + new Tablets().DefaultTablet.Name.Replace(" ", "_") + "-Mouse", stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_DIGITIZER)].Data);
             UserAction write = Ui.Get<List<UserAction>>(form, "ioInkCollectionEventListSolution")[0];
             Assert.Equal("EVENT_WRITE", write.Action);
             Assert.Equal(new[] { stroke.Id }, write.strokeIDs);

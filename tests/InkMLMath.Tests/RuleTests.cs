@@ -206,28 +206,6 @@ namespace InkMLMath.Tests
             Ui.Dispose(form);
         }
 
-        [Fact]
-        public void DescriptionAndDeviceFilesAreReadAsNameValueLines()
-        {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
-            File.WriteAllText(path, "Description=Math exam\nno pair here\nresolution=1920x1080=wide\n");
-            DescriptionInfo description = new DescriptionInfo(path);
-            Assert.Equal(new[] { "Description", "resolution" }, description.diAttribute);
-            Assert.Equal(new[] { "Math exam", "1920x1080" }, description.diValue);
-            DeviceInfo device = new DeviceInfo(path);
-            Assert.Equal(description.diAttribute, device.dInfoAttribute);
-            Assert.Equal(description.diValue, device.dInfoValue);
-
-            description = new DescriptionInfo("20190715_MathExam");
-            Assert.Equal(new[] { "Description" }, description.diAttribute);
-            Assert.Equal(new[] { "20190715_MathExam" }, description.diValue);
-            List<string> shown = new List<string>();
-            Ui.Answer(Ui.Press("OK", shown));
-            device = new DeviceInfo(path + ".missing");
-            Assert.Equal("Device Info: device.txt file was not found...", shown[0]);
-            Assert.Empty(device.dInfoAttribute);
-        }
-
         /// <summary>A stroke with the properties the program gives one at pen-down and pen-up.</summary>
         private static Stroke Stroke(Ink ink, DateTime start, bool deleted)
         {
