@@ -148,8 +148,6 @@ namespace InkCollection
 
             deletedStrokesListSolution = new List<int>();
             deletedStrokesListAnswer = new List<int>();
-            // Created here so that the first autosave tick has a document to write.
-            inkCollect = new InkCollectUtils();
 
             //Tablet input
             pnlInkSolution.GetType().InvokeMember("DoubleBuffered",
@@ -1610,8 +1608,8 @@ namespace InkCollection
 
         /// <summary>
         /// Runs every second while a session is open. The backup written here uses the document
-        /// built by saveInkPages on the previous tick, so it lags one tick behind. Any exception is
-        /// swallowed so a failed save never interrupts writing.
+        /// that saveInkPages has just built from this tick's pages. Any exception is swallowed so a
+        /// failed save never interrupts writing.
         /// </summary>
         private void autosaveTimer_Tick(object sender, EventArgs e)
         {
@@ -1640,8 +1638,8 @@ namespace InkCollection
                 {
                     getOutputFileName();
                 }
-                inkCollect.SaveInkML(backupFileName);
                 saveInkPages();
+                inkCollect.SaveInkML(backupFileName);
             }
             catch
             {

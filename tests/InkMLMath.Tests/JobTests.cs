@@ -242,7 +242,8 @@ namespace InkMLMath.Tests
             Ui.StartSession(form, "S01");
             Ui.Focus(form, "pnlInkAnswer");
             Ui.Write(form, "pnlInkAnswer", 30);
-            Ui.Pump(2500);
+            // The first tick already writes the stroke.
+            Ui.Pump(1500);
             Assert.Contains("<trace", File.ReadAllText("ink/autosave/S01.inkml~"));
             Ui.Dispose(form);
         }
