@@ -132,7 +132,8 @@ namespace InkCollection
                 // Only the first processor's ID is used.
                 if (cpuID == "")
                 {
-                    cpuID = mo.Properties["processorID"].Value.ToString();
+                    // A machine that reports no ID, such as a virtual one, gives "".
+                    cpuID = Convert.ToString(mo.Properties["processorID"].Value);
                     break;
                 }
             }

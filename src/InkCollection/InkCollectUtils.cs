@@ -67,11 +67,14 @@ namespace InkCollection
                         trace.TimeStart = strokeStartTime;
                         trace.TimeEnd = strokeEndTime;
 
-                        trace.DigitizerInfo = (string)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_DIGITIZER)].Data;
+                        // A missing digitizer, deleted flag or delete time leaves the trace's default.
+                        if (stroke.ExtendedProperties.DoesPropertyExist(new Guid(GuidInstance.STROKE_DIGITIZER)))
+                            trace.DigitizerInfo = (string)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_DIGITIZER)].Data;
 
-                        trace.IsDeleted = (bool)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_IS_DELETED)].Data;
+                        if (stroke.ExtendedProperties.DoesPropertyExist(new Guid(GuidInstance.STROKE_IS_DELETED)))
+                            trace.IsDeleted = (bool)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_IS_DELETED)].Data;
 
-                        if (trace.IsDeleted)
+                        if (trace.IsDeleted && stroke.ExtendedProperties.DoesPropertyExist(new Guid(GuidInstance.STROKE_DELETE_TIME)))
                         {
                             trace.TimeDelete = (DateTime)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_DELETE_TIME)].Data;
                         }

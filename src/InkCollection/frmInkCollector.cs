@@ -1436,7 +1436,7 @@ namespace InkCollection
 
         /// <summary>
         /// Searches from the end so, with repeated ids, the latest stroke wins. Returns -1 when not
-        /// found, which callers use as an index directly.
+        /// found, as for strokes removed by Delete selected, and callers then skip the stroke.
         /// </summary>
         private int getStrokeIndex(Strokes strokeList, int StrokeID)
         {
@@ -1463,21 +1463,30 @@ namespace InkCollection
                 case 0: //Write a stroke
                     //find the index of the added stroke (by id)
                     strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[0]);
-                    ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                    if (strokeIndex >= 0)
+                    {
+                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                    }
                     break;
                 case 2: //Erase the strokes
                     for (int i = 0; i < curActionEvent.strokeIDs.Count; i++)
                     {
                     //find the strokes index
                         strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[i]);
-                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
+                        if (strokeIndex >= 0)
+                        {
+                            ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
+                        }
                     } 
                     break;
                 case 3: //Clear All
                     for (int i = 0; i < curActionEvent.strokeIDs.Count; i++)
                     {
                         strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[i]);
-                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
+                        if (strokeIndex >= 0)
+                        {
+                            ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
+                        }
                     } 
                     break;
                 default:
@@ -1523,22 +1532,31 @@ namespace InkCollection
                 case 0: //Write a stroke
                     //find the index of the added stroke (by id)
                     strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[0]);
-                    ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
-                    ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_DELETE_TIME), DateTime.Now);
+                    if (strokeIndex >= 0)
+                    {
+                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), true);
+                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_DELETE_TIME), DateTime.Now);
+                    }
                     break;
                 case 2: //Erase the strokes
                     for (int i = 0; i < curActionEvent.strokeIDs.Count; i++)
                     {
                         //find the strokes index
                         strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[i]);
-                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                        if (strokeIndex >= 0)
+                        {
+                            ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                        }
                     }
                     break;
                 case 3: //Clear All
                     for (int i = 0; i < curActionEvent.strokeIDs.Count; i++)
                     {
                         strokeIndex = getStrokeIndex(ioInkCollection.Ink.Strokes, curActionEvent.strokeIDs[i]);
-                        ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                        if (strokeIndex >= 0)
+                        {
+                            ioInkCollection.Ink.Strokes[strokeIndex].ExtendedProperties.Add(new Guid(GuidInstance.STROKE_IS_DELETED), false);
+                        }
                     }
                     break;
                 default:
