@@ -1600,8 +1600,7 @@ namespace InkCollection
         }
 
         /// <summary>
-        /// No closes without saving, Cancel keeps the form open; the autosave timer stays off in
-        /// both cases.
+        /// No closes without saving; Cancel keeps the form open and turns the autosave timer back on.
         /// </summary>
         private void frmInkCollector_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1620,6 +1619,7 @@ namespace InkCollection
                 else if (result == DialogResult.Cancel)
                 {
                     e.Cancel = true;
+                    autosaveTimer.Enabled = true;
                 }
             }
         }
@@ -1848,6 +1848,7 @@ namespace InkCollection
             if (wbQuestion.Visible)
             {
                 MessageBox.Show("Please click Finish to save your data before create new user.", "Cannot open InkML file", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                autosaveTimer.Enabled = true;
                 return;
             }
             string folderPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\ink";

@@ -318,6 +318,7 @@ namespace InkMLMath.Tests
             Ui.Answer(Ui.Press("Cancel"));
             form.Close();
             Assert.False(form.IsDisposed);
+            Assert.True(Ui.Get<Timer>(form, "autosaveTimer").Enabled);
             Assert.False(File.Exists("ink/S01.inkml"));
             Ui.Answer(Ui.Press("Yes"), Ui.Press("OK"));
             form.Close();
