@@ -30,6 +30,8 @@ namespace InkCollection
                 null, timeout, System.Threading.Timeout.Infinite);
             // This call blocks until the box is closed by the user or by the timer.
             System.Windows.Forms.MessageBox.Show(text, caption);
+            // A box the user closed early is not looked for later, when another may have its caption.
+            _timeoutTimer.Dispose();
         }
 
         public static void Show(string text, string caption, int timeout)

@@ -37,6 +37,7 @@ namespace InkCollection
                     diAttribute.Add(words[0]);
                     diValue.Add(words[1]);
                 }
+                sr.Close();
             }
             else
             {

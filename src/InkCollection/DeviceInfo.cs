@@ -90,6 +90,7 @@ namespace InkCollection
                     dInfoAttribute.Add(words[0]);
                     dInfoValue.Add(words[1]);
                 }
+                sr.Close();
             }
             else
             {

@@ -32,7 +32,7 @@ namespace InkCollection
 
                 // first TP, this time is 0. Get start time for all stroke and substract this value
                 
-                DateTime firstStrokeStartTimeInTG = DateTime.Today;
+                DateTime firstStrokeStartTimeInTG = DateTime.MinValue;
 
                 // Deleted strokes are skipped but still advance the loop, so trace IDs stay
                 // consecutive over the strokes that are kept.
@@ -53,7 +53,8 @@ namespace InkCollection
                         DateTime strokeStartTime = (DateTime)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_START_GUID)].Data;
                         DateTime strokeEndTime = (DateTime)stroke.ExtendedProperties[new Guid(GuidInstance.STROKE_END_GUID)].Data;
 
-                        if (iStrokes == 0)
+                        // The first stroke that is kept and timed sets the reference.
+                        if (firstStrokeStartTimeInTG == DateTime.MinValue)
                         {
                             firstStrokeStartTimeInTG = strokeStartTime; 
                         }

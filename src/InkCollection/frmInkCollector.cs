@@ -522,6 +522,7 @@ namespace InkCollection
 
             Point pt3 = new Point(Convert.ToInt32((pt.X - pt2.X) * resolution), Convert.ToInt32((pt.Y - pt2.Y) * resolution));
             ioInkCollectionSolution.Renderer.InkSpaceToPixel(graphics, ref pt3);
+            graphics.Dispose();
 
             // Doubling then taking the remainder keeps the grid shift within one cell. Example:
             // pt3.Y = -70 gives 140 % 50 = 40 pixels.
@@ -858,6 +859,7 @@ namespace InkCollection
                         }
                     }
                 }
+                gp.Dispose();
             }
             #endregion
             refreshPanel(ref ioInkCollectionSolution, e);
@@ -1124,6 +1126,7 @@ namespace InkCollection
                 {
                     QuestionID.Add(line);
                 }
+                file.Close();
             }
             catch
             {
@@ -1137,6 +1140,7 @@ namespace InkCollection
                 var filePath = currentDirectory + "\\" + EXAM_QUESTION_PATH + "\\html_template.html";
                 StreamReader file = new StreamReader(filePath);
                 inputStyle = file.ReadToEnd();
+                file.Close();
             }
             catch
             {
@@ -1993,7 +1997,12 @@ namespace InkCollection
         /// </summary>
         private void btnStyle_Click(object sender, EventArgs e)
         {
+            Image previousImage = btnStyle.Image;
             btnStyle.Image = null;
+            if (previousImage != null)
+            {
+                previousImage.Dispose();
+            }
             Console.WriteLine(btnStyleText);
             if (btnStyleText == "Line")
             {
