@@ -149,9 +149,7 @@ namespace InkCollection
             String screenHeight;
             String screenWidth; 
 
-            int height;
-            height = SystemInformation.PrimaryMonitorSize.Height;
-            screenHeight = height.ToString();
+            screenHeight = SystemInformation.PrimaryMonitorSize.Height.ToString();
 
             screenWidth = SystemInformation.PrimaryMonitorSize.Width.ToString();
 

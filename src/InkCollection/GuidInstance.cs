@@ -18,23 +18,12 @@ namespace InkCollection
 
         public static void GuidInstanceInit()
         {
-            Guid g = Guid.NewGuid();
-            STROKE_START_GUID = g.ToString(); 
-
-            g = Guid.NewGuid();
-            STROKE_END_GUID = g.ToString();
-
-            g = Guid.NewGuid();
-            STROKE_DURATION = g.ToString();
-
-            g = Guid.NewGuid();
-            STROKE_TIME_OFF_SET = g.ToString();
-
-            g = Guid.NewGuid();
-            STROKE_IS_DELETED = g.ToString();
-
-            g = Guid.NewGuid();
-            STROKE_DELETE_TIME = g.ToString();
+            STROKE_START_GUID = Guid.NewGuid().ToString();
+            STROKE_END_GUID = Guid.NewGuid().ToString();
+            STROKE_DURATION = Guid.NewGuid().ToString();
+            STROKE_TIME_OFF_SET = Guid.NewGuid().ToString();
+            STROKE_IS_DELETED = Guid.NewGuid().ToString();
+            STROKE_DELETE_TIME = Guid.NewGuid().ToString();
 
             STROKE_DIGITIZER = Guid.NewGuid().ToString();
  

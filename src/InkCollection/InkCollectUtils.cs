@@ -85,12 +85,12 @@ namespace InkCollection
                     // properties are read and dropped.
                     for (int i = 0; i < properties.Length; i++)
                     {
-                        ArrayList tmp = new ArrayList(stroke.GetPacketValuesByProperty((Guid)properties.GetValue(i)));
-                        if ((Guid)properties.GetValue(i) == PacketProperty.X)
+                        ArrayList tmp = new ArrayList(stroke.GetPacketValuesByProperty(properties[i]));
+                        if (properties[i] == PacketProperty.X)
                             trace.SetTraceDataDecimal("X", tmp);
-                        else if ((Guid)properties.GetValue(i) == PacketProperty.Y)
+                        else if (properties[i] == PacketProperty.Y)
                             trace.SetTraceDataDecimal("Y", tmp);
-                        else if ((Guid)properties.GetValue(i) == PacketProperty.NormalPressure)
+                        else if (properties[i] == PacketProperty.NormalPressure)
                             trace.SetTraceDataDecimal("NP", tmp);
                     }
 
@@ -163,8 +163,6 @@ namespace InkCollection
         private void LoadStroke(Ink inkPage, Trace inkmlTrace)
         {
             // The trace is assumed to have as many Y and NP values as X values.
-            int len = inkmlTrace.GetTraceData("X").Count;
-
             ArrayList xPoints = inkmlTrace.GetTraceData("X");
             ArrayList yPoints = inkmlTrace.GetTraceData("Y");
             ArrayList pressure = inkmlTrace.GetTraceData("NP");
@@ -207,7 +205,6 @@ namespace InkCollection
 
             // Create a stroke from the packet data
             Stroke stroke = inkPage.CreateStroke(data, properties);
-            stroke.DrawingAttributes = new DrawingAttributes();
             stroke.DrawingAttributes = new DrawingAttributes();
 
             // The extended properties are keyed with this run's GUIDs so AddTraces can read them

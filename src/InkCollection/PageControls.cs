@@ -113,11 +113,11 @@ namespace InkCollection
             // selected.
             btnNew.Enabled = !isInRange || !enabled;     // button New is disabled also when enabled is false.
             btnOpen.Enabled = !isInRange || !enabled;    // button Open is disabled also when enabled is false.
-            btnPrev.Enabled = (index > 0 && enabled && isInRange ? true : false);
-            btnNext.Enabled = (index < (totalPage - 1) && enabled && isInRange ? true : false);
+            btnPrev.Enabled = index > 0 && enabled && isInRange;
+            btnNext.Enabled = index < (totalPage - 1) && enabled && isInRange;
             
-            btnFinish.Enabled = (isInRange && enabled ? true : false);
-            btnWrite.Enabled = (isInRange && enabled ? true : false);
+            btnFinish.Enabled = isInRange && enabled;
+            btnWrite.Enabled = isInRange && enabled;
 
             // the following controls are disabled at the beginning, when no event has happened on ink page (index < 0)
             btnUndo.Enabled = false;       // disabled because ioInk does not contain strokes

@@ -493,8 +493,7 @@ namespace InkCollection
         {
             if ((btnEraser.Checked==false) && (e.Stroke.ExtendedProperties.DoesPropertyExist(new Guid(GuidInstance.STROKE_START_GUID))))
             {
-                DateTime tempDateTime = DateTime.Now;
-                e.Stroke.ExtendedProperties.Add(new Guid(GuidInstance.STROKE_END_GUID), tempDateTime);
+                e.Stroke.ExtendedProperties.Add(new Guid(GuidInstance.STROKE_END_GUID), DateTime.Now);
             }
         }
 
@@ -1414,8 +1413,7 @@ namespace InkCollection
         /// </summary>
         private static void countValidStroke(Strokes strokeList, ref int numStroke, ref int topStrokeID)
         {
-            Strokes tmp = strokeList;            
-            for (int j = 0; j < tmp.Count; j++)
+            for (int j = 0; j < strokeList.Count; j++)
             {
                 if ((bool)strokeList[j].ExtendedProperties[new Guid(GuidInstance.STROKE_IS_DELETED)].Data == false)
                 {
@@ -1859,11 +1857,11 @@ namespace InkCollection
             // If folder doesn't exist, then open it in current folder
             if (Directory.Exists(folderPath))
             {
-                ofdInkOpen.InitialDirectory = @folderPath;
+                ofdInkOpen.InitialDirectory = folderPath;
             }
             else
             {
-                ofdInkOpen.InitialDirectory = @Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+                ofdInkOpen.InitialDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             }
 
             DialogResult result = ofdInkOpen.ShowDialog();
