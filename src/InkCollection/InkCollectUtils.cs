@@ -85,13 +85,13 @@ namespace InkCollection
                     // properties are read and dropped.
                     for (int i = 0; i < properties.Length; i++)
                     {
-                        ArrayList tmp = new ArrayList(stroke.GetPacketValuesByProperty(properties[i]));
+                        ArrayList packetValues = new ArrayList(stroke.GetPacketValuesByProperty(properties[i]));
                         if (properties[i] == PacketProperty.X)
-                            trace.SetTraceDataDecimal("X", tmp);
+                            trace.SetTraceDataDecimal("X", packetValues);
                         else if (properties[i] == PacketProperty.Y)
-                            trace.SetTraceDataDecimal("Y", tmp);
+                            trace.SetTraceDataDecimal("Y", packetValues);
                         else if (properties[i] == PacketProperty.NormalPressure)
-                            trace.SetTraceDataDecimal("NP", tmp);
+                            trace.SetTraceDataDecimal("NP", packetValues);
                     }
 
                     traceGroup.AddTrace(trace);

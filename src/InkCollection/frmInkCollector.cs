@@ -115,8 +115,8 @@ namespace InkCollection
         public static int getStrokeCount(InkOverlay ioInkCollection)
         {
             int numStroke = 0;
-            int topStrokeID = 0;
-            countValidStroke(ioInkCollection.Ink.Strokes, ref numStroke, ref topStrokeID);
+            int topStrokeIndex = 0;
+            countValidStroke(ioInkCollection.Ink.Strokes, ref numStroke, ref topStrokeIndex);
             return numStroke;
         }
 
@@ -1266,15 +1266,15 @@ namespace InkCollection
         /// </summary>
         private void btnFinish_Click(object sender, EventArgs e)
         {
-            int tmp = notWrittenAnswer();
-            if (tmp != -1)
+            int unansweredPage = notWrittenAnswer();
+            if (unansweredPage != -1)
             {
-                DialogResult result = MessageBox.Show(string.Format("Question [{0}] has not completed. Press [OK] to move to the question [{1}].\u3000Press [Cancel] to save and exit.", tmp, tmp), "Message", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                DialogResult result = MessageBox.Show(string.Format("Question [{0}] has not completed. Press [OK] to move to the question [{1}].\u3000Press [Cancel] to save and exit.", unansweredPage, unansweredPage), "Message", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                 if (result == DialogResult.OK)
                 {
                     syncInkOverlay2InkPage();
                     clearPanels();
-                    currentPage = tmp - 1;
+                    currentPage = unansweredPage - 1;
 					displayOnWebBrowser(QuestionID[currentPage]);
                     syncInkPage2InkOverlay();
                     PageControls.SetIndex(currentPage);
@@ -1408,17 +1408,17 @@ namespace InkCollection
         }
 
         /// <summary>
-        /// topStrokeID receives the index, not the Id, of the last live stroke; it is left
-        /// unchanged when none is live.
+        /// topStrokeIndex receives the index of the last live stroke; it is left unchanged when none
+        /// is live.
         /// </summary>
-        private static void countValidStroke(Strokes strokeList, ref int numStroke, ref int topStrokeID)
+        private static void countValidStroke(Strokes strokeList, ref int numStroke, ref int topStrokeIndex)
         {
             for (int j = 0; j < strokeList.Count; j++)
             {
                 if ((bool)strokeList[j].ExtendedProperties[new Guid(GuidInstance.STROKE_IS_DELETED)].Data == false)
                 {
                     numStroke++;
-                    topStrokeID = j;
+                    topStrokeIndex = j;
                 }
             }
         }
@@ -1970,8 +1970,8 @@ namespace InkCollection
         private void btnPrintStrokeInfo_Click(object sender, EventArgs e)
         {
             int strokeNo = 0;
-            int topStrokeID = 0;
-            countValidStroke(ioInkCollectionSolution.Ink.Strokes, ref strokeNo, ref topStrokeID);
+            int topStrokeIndex = 0;
+            countValidStroke(ioInkCollectionSolution.Ink.Strokes, ref strokeNo, ref topStrokeIndex);
             Console.WriteLine("ioInkCollection {0} {1}",strokeNo, ioInkCollectionSolution.Ink.Strokes.Count);
             for (int i = 0; i < ioInkCollectionSolution.Ink.Strokes.Count; i++)
             {
