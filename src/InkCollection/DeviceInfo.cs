@@ -42,30 +42,30 @@ namespace InkCollection
             // get computer info
             deviceName = getComputerInfo();
 
-            // 1) get screen resolution
+            // get screen resolution
             dInfoAttribute.Add("resolution");
             // The value has the form "WIDTHxHEIGHT", for example "1920x1080".
             dInfoValue.Add(getScreenResolution());
 
-            // 2.1) get device cap (tablet or not, max touch, digitizer cap)
+            // get device cap (tablet or not, max touch, digitizer cap)
             string tabletMode = "";
             string maxTouches = "";
             string digitizerInfo = "";
             getDeviceInfo(ref tabletMode, ref maxTouches, ref digitizerInfo);
 
-            // 3.1) get tablet mode
+            // get tablet mode
             dInfoAttribute.Add("tabletMode");
             dInfoValue.Add(tabletMode);
 
-            // 3.2) get maxtouch
+            // get maxtouch
             dInfoAttribute.Add("maxTouches");
             dInfoValue.Add(maxTouches);
 
-            // 3.3) get digitizer Info
+            // get digitizer Info
             dInfoAttribute.Add("digitizerInfo");
             dInfoValue.Add(digitizerInfo);
 
-            // 4) get details of tablet
+            // get details of tablet
             getDetailsOfEachTablet(ref this.childNodes);
         }
 
